@@ -51,7 +51,9 @@ public struct Quaternion
 
 public class Object
 {
-    public static Object FindObjectOfType(Type type) => GameObject.scene.SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType);
+    internal static readonly List<GameObject> scene = [];
+
+    public static Object FindObjectOfType(Type type) => scene.SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType);
 
     public static GameObject Instantiate(GameObject original, Transform parent)
     {
@@ -70,7 +72,6 @@ public class Object
 
 public class GameObject : Object
 {
-    internal static readonly List<GameObject> scene = [];
     internal readonly List<Component> components = [];
 
     public GameObject() => scene.Add(this);
@@ -169,7 +170,7 @@ public static class PlayerLoop
     {
         (Input.down, Input.held) = (held.Except(Input.held).ToArray(), held);
         Time.time += Time.fixedDeltaTime;
-        List<MonoBehaviour> behaviours = GameObject.scene.SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+        List<MonoBehaviour> behaviours = Object.scene.SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
         behaviours.ForEach(b => b.Send("Update"));
         behaviours.ForEach(b => b.Send("FixedUpdate"));
         routines.Where(r => ((WaitForSeconds)r.Current).time <= Time.time).ToList().ForEach(Resume);
